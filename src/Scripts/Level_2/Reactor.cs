@@ -44,6 +44,7 @@ public class Reactor : InterfaceInteractable
                         else
                         {
                             instance.GetComponent<Reactor_panel>().NoFuel();
+                            return;
                         }
                         player.AddItem(Item.ItemType.bucket);
                     }
