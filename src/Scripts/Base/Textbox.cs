@@ -127,8 +127,8 @@ public class Textbox : MonoBehaviour
         for (int i = textToDisplay.Length; i > 0;)
         {
             pageCount++;
-            if (textToDisplay.Length <= (textToDisplay.Length - i) + (charactersPerPage + 1) ||
-                (textToDisplay.Length > (textToDisplay.Length - i) + (charactersPerPage + 1) && textToDisplay[(textToDisplay.Length - i) + (charactersPerPage + 1)] == ' '))
+            if (textToDisplay.Length <= (textToDisplay.Length - i) + charactersPerPage ||
+                (textToDisplay.Length > (textToDisplay.Length - i) + charactersPerPage && textToDisplay[(textToDisplay.Length - i) + charactersPerPage] == ' '))
             {
                 i -= charactersPerPage;
             }
@@ -147,8 +147,8 @@ public class Textbox : MonoBehaviour
         {
             if (textToDisplay.Length - spaceCount >= charactersPerPage)
             {
-                if (textToDisplay.Length <= spaceCount + charactersPerPage + 1 ||
-                (textToDisplay.Length > spaceCount + charactersPerPage + 1 && textToDisplay[spaceCount + charactersPerPage + 1] == ' '))
+                if (textToDisplay.Length <= spaceCount + charactersPerPage ||
+                (textToDisplay.Length > spaceCount + charactersPerPage && textToDisplay[spaceCount + charactersPerPage] == ' '))
                 {
                     previousLastSpace = charactersPerPage;
                 }
