@@ -343,8 +343,7 @@ public class JobTests
         game.WalkTo(10, 0);
         Assert.Equal("I can't leave. Something is pulling me back. The harder I try to move, the harder it pulls me back.", game.Read());
         game.Close();
-        Vector3 pulled = game.level.playerPast.transform.localPosition;
-        Assert.Equal((11f, 2f, 0f), (pulled.x, pulled.y, pulled.z));
+        Assert.Equal(new Vector3(11, 2, 0), game.level.playerPast.transform.localPosition);
 
         game.Travel();
         game.WalkTo(10, 0);
