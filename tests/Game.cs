@@ -83,6 +83,16 @@ public class Game
         return read + Shown;
     }
 
+    // Walks to (x, y), uses what is there, and returns what is said
+    public string Use(float x, float y)
+    {
+        WalkTo(x, y);
+        Press(KeyCode.Space);
+        string said = Read();
+        Close();
+        return said;
+    }
+
     public void Close()
     {
         Press(KeyCode.Space);

@@ -91,10 +91,7 @@ public class JobTests
         Assert.Equal("", game.level.text.text);
 
         // Between the shelf and the fallen key, the nearer one is used
-        game.WalkTo(-5, 2.6f);
-        game.Press(KeyCode.Space);
-        game.Read();
-        game.Close();
+        game.Use(-5, 2.6f);
         game.WalkTo(-5.6f, 3.5f);
         game.Press(KeyCode.Space);
         Assert.StartsWith("Reactor 3000 Guidebook Page 3:", game.Read());
@@ -105,10 +102,7 @@ public class JobTests
     {
         Game game = new Game();
         game.WakeUp();
-        game.WalkTo(-5, 2.6f);
-        game.Press(KeyCode.Space);
-        game.Read();
-        game.Close();
+        game.Use(-5, 2.6f);
         game.Press(KeyCode.Space);
         game.Wait(1);
         Assert.InRange(game.Shown.Length, 5, 10);
@@ -191,18 +185,12 @@ public class JobTests
         Assert.True(game.level.playerPresent.HasItem(Item.ItemType.bucket));
         game.Wait(5);
         Assert.False(game["Bucket"].activeSelf);
-        game.WalkTo(5, -4);
-        game.Press(KeyCode.Space);
-        Assert.Equal("This Barrel is full of Water.\nI took some.", game.Read());
-        game.Close();
+        Assert.Equal("This Barrel is full of Water.\nI took some.", game.Use(5, -4));
         Assert.True(game.level.playerPresent.HasItem(Item.ItemType.bucket_water));
         Assert.False(game.level.playerPresent.HasItem(Item.ItemType.bucket));
 
         game.Travel();
-        game.WalkTo(5, -4);
-        game.Press(KeyCode.Space);
-        Assert.Equal("This Barrel is full of Oil.", game.Read());
-        game.Close();
+        Assert.Equal("This Barrel is full of Oil.", game.Use(5, -4));
 
         game.WalkTo(-3, -5);
         game.Press(KeyCode.Space);
@@ -230,24 +218,15 @@ public class JobTests
     {
         Game game = new Game();
         game.WakeUp();
-        game.WalkTo(7, 0);
-        game.Press(KeyCode.Space);
-        Assert.Equal("The Door is locked", game.Read());
-        game.Close();
+        Assert.Equal("The Door is locked", game.Use(7, 0));
 
-        game.WalkTo(-5, 2.6f);
-        game.Press(KeyCode.Space);
-        Assert.Equal("I shook the Shelf and a Key fell down.", game.Read());
-        game.Close();
+        Assert.Equal("I shook the Shelf and a Key fell down.", game.Use(-5, 2.6f));
         Assert.Equal(new Vector3(-7, 3, 0), game["Key"].transform.localPosition);
         game.Press(KeyCode.Space);
         Assert.StartsWith("Reactor 3000 Guidebook Page 3:", game.Read());
         game.Close();
 
-        game.WalkTo(-7, 3);
-        game.Press(KeyCode.Space);
-        game.Read();
-        game.Close();
+        game.Use(-7, 3);
         Assert.False(game["Key"].activeSelf);
         Assert.True(game.level.playerPresent.HasItem(Item.ItemType.key));
         game.WalkTo(7, 0);
@@ -261,24 +240,15 @@ public class JobTests
     {
         Game game = new Game();
         game.WakeUp();
-        game.WalkTo(0, 5);
-        game.Press(KeyCode.Space);
-        Assert.Equal("It doesn't seem to work.", game.Read());
-        game.Close();
+        Assert.Equal("It doesn't seem to work.", game.Use(0, 5));
         game.TakeBucket();
         game.Travel();
 
         // Nothing poured: the bucket is not given twice
-        game.WalkTo(0, 5);
-        game.Press(KeyCode.Space);
-        Assert.Equal("I have nothing I could use as Fuel.", game.Read());
-        game.Close();
+        Assert.Equal("I have nothing I could use as Fuel.", game.Use(0, 5));
         Assert.Null(game["Slot1"].GetComponent<SpriteRenderer>().sprite);
 
-        game.WalkTo(5, -4);
-        game.Press(KeyCode.Space);
-        game.Read();
-        game.Close();
+        game.Use(5, -4);
         game.WalkTo(0, 5);
         game.Press(KeyCode.Space);
         Assert.True(game.level.playerPast.HasItem(Item.ItemType.bucket));

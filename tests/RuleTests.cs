@@ -104,21 +104,12 @@ public class RuleTests
         game.TakeBucket();
         game.Travel();
         game["PastReactor"].GetComponent<Reactor>().ReactorReactivated();
-        game.WalkTo(0, 5);
-        game.Press(KeyCode.Space);
-        game.Read();
-        game.Close();
+        game.Use(0, 5);
 
-        game.WalkTo(-3, -5);
-        game.Press(KeyCode.Space);
-        Assert.StartsWith("I shouldn't move the barrel now.", game.Read());
-        game.Close();
+        Assert.StartsWith("I shouldn't move the barrel now.", game.Use(-3, -5));
         Assert.Equal(-3, game["GunpowderBarrel"].transform.localPosition.x);
 
-        game.WalkTo(0, 5);
-        game.Press(KeyCode.Space);
-        game.Read();
-        game.Close();
+        game.Use(0, 5);
         game.WalkTo(-3, -5);
         game.Press(KeyCode.Space);
         game.Wait(0.1f);
