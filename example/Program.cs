@@ -84,10 +84,15 @@ public static class Program
             Text text = seen.GetComponent<Text>();
             if (text != null)
             {
-                // The unwritten rest of the page is transparent
-                shown += " \"" + text.text.Split("</color>")[0].Replace("<color=#ffffffff>", "") + "\"";
+                shown += " \"" + Written(text) + "\"";
             }
             Console.WriteLine(shown);
         }
+    }
+
+    // The written part of the text box's page; the unwritten rest is transparent
+    public static string Written(Text text)
+    {
+        return text.text.Split("</color>")[0].Replace("<color=#ffffffff>", "");
     }
 }

@@ -22,7 +22,7 @@ public class Game
     public PlayerController Active => level.playerPast.HasTeleported() ? level.playerPast : level.playerPresent;
 
     // The written part of the text box's page
-    public string Shown => level.text.text.Split("</color>")[0].Replace("<color=#ffffffff>", "");
+    public string Shown => Program.Written(level.text);
 
     public GameObject this[string name] => level.objects[name];
 
