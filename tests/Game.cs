@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,8 +13,6 @@ public class Game
 
     public Game()
     {
-        typeof(Tutorial).GetField("state", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
-        typeof(Reactor).GetField("state", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         level = new Level();
     }
 

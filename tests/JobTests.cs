@@ -46,6 +46,11 @@ public class JobTests
         game.Wait(0.2f);
         Assert.False(game["SpaceKey"].activeSelf);
         Assert.Equal("Where am I now? It looks like the same Room but new? My first Goal should be to get out of here.", game.Read());
+
+        // The level played again starts the tutorial over
+        game = new Game();
+        game.Wait(3);
+        Assert.Equal("Where am I? I should try to move around a bit with:", game.Read());
     }
 
     [Fact]
@@ -277,6 +282,11 @@ public class JobTests
         game.WalkTo(0, 5);
         game.Press(KeyCode.Space);
         Assert.StartsWith("I think I can see Fuel in the Tank", game.Read());
+
+        // The level played again starts with the reactor broken
+        game = new Game();
+        game.WakeUp();
+        Assert.Equal("It doesn't seem to work.", game.Use(0, 5));
     }
 
     [Fact]

@@ -86,13 +86,15 @@ public class RuleTests
         inventory.AddItem(new Item { itemtype = Item.ItemType.key });
         inventory.AddItem(new Item { itemtype = Item.ItemType.bucket });
         inventory.AddItem(new Item { itemtype = Item.ItemType.bucket_oil });
+        inventory.AddItem(new Item { itemtype = Item.ItemType.bucket_water });
         inventory.RemoveItem(Item.ItemType.bucket);
 
         Assert.False(inventory.HasItemWithName(Item.ItemType.bucket));
-        Assert.Equal("bucket_oil", game["Slot0"].GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Equal("key", game["Slot1"].GetComponent<SpriteRenderer>().sprite.name);
+        Assert.True(inventory.HasItemWithName(Item.ItemType.bucket_water));
+        Assert.Equal("bucket_oil", game["Slot1"].GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("key", game["Slot2"].GetComponent<SpriteRenderer>().sprite.name);
         inventory.RemoveItem(Item.ItemType.key);
-        Assert.Equal("bucket_oil", game["Slot0"].GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("bucket_water", game["Slot0"].GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(inventory.HasItems());
     }
 

@@ -11,7 +11,7 @@ public class Tutorial : TextInteractable
     [SerializeField] GameObject spaceKey;
     [SerializeField] GameObject iKey;
 
-    private static int state;
+    private int state;
     private bool sendText;
     private float asleepTime = 3f;
 

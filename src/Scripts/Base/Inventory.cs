@@ -35,7 +35,7 @@ public class Inventorybox : MonoBehaviour
     public void RemoveItem(Item.ItemType name)
     {
         bool found = false;
-        for (int i = 0; i < countitems; i++)
+        for (int i = 0; i < countitems - 1; i++)
         {
             if (!found)
             {

@@ -9,6 +9,12 @@ public class Reactor : InterfaceInteractable
     [SerializeField] private bool presentTime;
     private bool exploded;
 
+    // Both reactors share the state; each load of the level starts it over
+    private void Awake()
+    {
+        state = 0;
+    }
+
     public override void Use()
     {
         switch(state)
