@@ -114,7 +114,7 @@ public class Inventorybox : MonoBehaviour
 
     private void ShowFirstItem()
     {
-        transform.localPosition = new Vector3(-7.8f, -6.4799995f, 10);
+        transform.localPosition = new Vector3(-7.8f, -7.97f + 1.49f, 10);
         isOnShowCooldown = true;
         showCooldown = 2.5f;
     }
